@@ -1,0 +1,4 @@
+namespace BRITETO.EntLib.Ports
+{
+    public delegate void DataReceivedEventHandler(DataReceivedEventArgs e);
+}
