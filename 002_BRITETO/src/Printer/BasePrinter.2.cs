@@ -3,9 +3,7 @@ using System.Text;
 using System.Resources;
 using System.Threading;
 using BRITETO;
-using BRITETO.BarCode;
 using BRITETO.Printer;
-using BRITETO.Printer.PPLZ.PPLB;
 using BRITETO.ProvideBase;
 using BRITETO.EntLib.Ports;
 using BRITETO.EntLib.Ports.PortTypes;
@@ -336,7 +334,7 @@ namespace BRITETO.Printer
             }
             if (!CancelCommunication)
             {
-                e.EventType = ret ? DownloadNoticeEventType.Complete : DownloadNoticeEventType.Failed;
+                e.EventType = ret ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.DownloadCompleteFailed;
                 e.TotalDownloadedSize = totalDownloadSize;
                 FireDownloadEvent(e);
                 return ret;
@@ -674,7 +672,7 @@ namespace BRITETO.Printer
             }
             if (!CancelCommunication)
             {
-                e.EventType = ret ? DownloadNoticeEventType.Complete : DownloadNoticeEventType.Failed;
+                e.EventType = ret ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.DownloadCompleteFailed;
                 e.TotalDownloadedSize = totalDownloadSize;
                 FireDownloadEvent(e);
                 return ret;
@@ -995,7 +993,7 @@ namespace BRITETO.Printer
             }
             if (!CancelCommunication)
             {
-                e.EventType = ret ? DownloadNoticeEventType.Complete : DownloadNoticeEventType.Failed;
+                e.EventType = ret ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.DownloadCompleteFailed;
                 e.TotalDownloadedSize = totalDownloadSize;
                 FireDownloadEvent(e);
                 return ret;

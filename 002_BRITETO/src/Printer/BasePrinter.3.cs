@@ -631,7 +631,7 @@ namespace BRITETO.Printer
 
             if (!this.CancelCommunication)
             {
-                arg.EventType = _DownMode ? DownloadNoticeEventType.DownloadOKPrompt : DownloadNoticeEventType.DownloadErrorPrompt;
+                arg.EventType = _DownMode ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.DownloadCompleteFailed;
                 arg.TotalDownloadedSize = _nTotalDownloadPortions;
                 this.FireDownloadEvent(arg);//触发下载进度委托
                 return _DownMode;
@@ -951,7 +951,7 @@ namespace BRITETO.Printer
 
             if (!CancelCommunication)
             {
-                arg.EventType = isDown? DownloadNoticeEventType.DownloadOKPrompt : DownloadNoticeEventType.DownloadErrorPrompt;
+                arg.EventType = isDown? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.DownloadCompleteFailed;
                 arg.TotalDownloadedSize = _nTotalDownloadPortions;
                 this.FireDownloadEvent(arg);//触发下载进度委托
                 return isDown;
@@ -1036,7 +1036,7 @@ namespace BRITETO.Printer
                 fs.Close();
                 _SendSTXPackageHead[1] = (byte)(counts % 256);
                 _SendSTXPackageHead[2] = (byte)(counts / 256);
-                CRCValue = CrcCalc(sendData, (ushort)(sendData.Length));
+                CRCValue = crc16(sendData, (ushort)(sendData.Length));
                 _SendSTXPackageHead[3] = (byte)(CRCValue % 256);
                 _SendSTXPackageHead[4] = (byte)(CRCValue / 256);
                 writeData = new byte[1] { 0x07 };

@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using BRITETO.EntLib.Ports;
-using BRITETO.EntLib.Common;
 using BRITETO.ProvideBase;
 
 namespace BRITETO.Printer
@@ -323,7 +322,7 @@ namespace BRITETO.Printer
             }
             if (!CancelCommunication)
             {
-                e.EventType = (bl_InitStatus) ? DownloadNoticeEventType.DownloadCompleted : DownloadNoticeEventType.Error;
+                e.EventType = (bl_InitStatus) ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.Error;
                 e.TotalDownloadedSize = totalDownloadedSize;
                 FireDownloadEvent(e);
                 return bl_InitStatus;
@@ -528,7 +527,7 @@ namespace BRITETO.Printer
             }
             if (!CancelCommunication)
             {
-                e.EventType = (bl_InitStatus) ? DownloadNoticeEventType.DownloadCompleted : DownloadNoticeEventType.Error;
+                e.EventType = (bl_InitStatus) ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.Error;
                 e.TotalDownloadedSize = totalDownloadedSize;
                 FireDownloadEvent(e);
                 return bl_InitStatus;
@@ -831,7 +830,7 @@ namespace BRITETO.Printer
             }
             if (!CancelCommunication)
             {
-                e.EventType = (bl_InitStatus) ? DownloadNoticeEventType.DownloadCompleted : DownloadNoticeEventType.Error;
+                e.EventType = (bl_InitStatus) ? DownloadNoticeEventType.DownloadCompleteSuccessful : DownloadNoticeEventType.Error;
                 e.TotalDownloadedSize = totalDownloadedSize;
                 FireDownloadEvent(e);
                 return bl_InitStatus;
