@@ -5,7 +5,6 @@ using System.IO;
 
 
 
-using BRITETO.Provider.PMPT;
 using BRITETO.PrinterSetting;
 
 namespace JalnoTra
@@ -178,8 +177,8 @@ namespace JalnoTra
                         if (checkPrintID.Checked)
                         {
                             txtPrinterID.Text = printer.GetPrinterAnyInfo(isTSC
-                                ? BRITETO.Printer.Command.TSC_GetDeviceID
-                                : BRITETO.Printer.Command.GetDeviceID);
+                                ? BRITETO.Printer.Command.GET_ID_TSC
+                                : BRITETO.Printer.Command.GET_DEVICE_ID);
                         }
                        
                     }
@@ -191,8 +190,8 @@ namespace JalnoTra
                         }
                         else
                             txtPrinterSN.Text = printer.GetPrinterAnyInfo(isTSC
-                                ? BRITETO.Printer.Command.TSC_GetSerialNo
-                                : BRITETO.Printer.Command.GetSerialNo);
+                                ? BRITETO.Printer.Command.GET_SN_TSC
+                                : BRITETO.Printer.Command.GET_SN);
                     }
 
                     //2013-04 增加顯示SN最大長度
@@ -213,8 +212,8 @@ namespace JalnoTra
                         }
                         else
                             cmbFactoryInfo.Text = printer.GetPrinterAnyInfo(isTSC
-                                ? BRITETO.Printer.Command.TSC_GetFactoryInfo
-                                : BRITETO.Printer.Command.GetFactoryInfo);
+                                ? BRITETO.Printer.Command.GET_FACTORY_INFO_TSC
+                                : BRITETO.Printer.Command.GET_FACTORY_INFO);
                     }
 
                     System.Threading.Thread.Sleep(100);
@@ -231,12 +230,12 @@ namespace JalnoTra
                         }
                         else
                             cmbPrinterName.Text = printer.GetPrinterAnyInfo(isTSC
-                                ? BRITETO.Printer.Command.TSC_GetPrinterName
-                                : BRITETO.Printer.Command.GetPrinterName);
+                                ? BRITETO.Printer.Command.GET_PRINTER_NAME_TSC
+                                : BRITETO.Printer.Command.GET_PRINTER_NAME);
                     }
                     if (checkMACAddress.Checked)
                     {
-                        string mac = printer.GetPrinterAnyInfo(BRITETO.Printer.Command.GetMacAddress).Trim();
+                        string mac = printer.GetPrinterAnyInfo(BRITETO.Printer.Command.GET_MAC).Trim();
                         if (mac.Length>=12)
                         {
                             txtMAC1.Text = mac.Substring(0,2);
@@ -289,26 +288,26 @@ namespace JalnoTra
                                 if (checkPrintID.Checked)
                                 {
                                     printer.SetDeviceAnyInfoTSC(txtPrinterID.Text.Trim(),
-                                    BRITETO.Printer.Command.TSC_SetDeviceID,
+                                    BRITETO.Printer.Command.SET_ID_TSC,
                                     9);
                                 }
                                  
                                 if (checkPrintSN.Checked)
                                 {
                                     printer.SetDeviceAnyInfoTSC(txtPrinterSN.Text.Trim(),
-                                        BRITETO.Printer.Command.TSC_SetSerialNo,
+                                        BRITETO.Printer.Command.SET_SN_TSC,
                                         9);
                                 }
                                 if (checkPrinterName.Checked)
                                 {
                                     printer.SetDeviceAnyInfoTSC(cmbPrinterName.Text.Trim(),
-                                        BRITETO.Printer.Command.TSC_SetPrinterName,
+                                        BRITETO.Printer.Command.SET_PRINTER_NAME_TSC,
                                         14);
                                 }
                                 if (checkFactoryInfo.Checked)
                                 {
                                     printer.SetDeviceAnyInfoTSC(cmbFactoryInfo.Text.Trim(),
-                                        BRITETO.Printer.Command.TSC_SetFactoryInfo,
+                                        BRITETO.Printer.Command.SET_FACTORY_INFO_TSC,
                                         14);
                                 }
                                
@@ -317,27 +316,27 @@ namespace JalnoTra
                             {
                                 if (checkPrintID.Checked)
                                 {
-                                    printer.SetDeviceAnyInfo(txtPrinterID.Text.Trim(), BRITETO.Printer.Command.SetDeviceID);
+                                    printer.SetDeviceAnyInfo(txtPrinterID.Text.Trim(), BRITETO.Printer.Command.SET_ID);
                                 }
                                 if (checkPrintSN.Checked)
                                 {
                                     printer.SetDeviceAnyInfo(txtPrinterSN.Text.Trim(),
-                                        BRITETO.Printer.Command.SetSerialNo);
+                                        BRITETO.Printer.Command.SET_SN);
                                 }
                                 if (checkPrinterName.Checked)
                                 {
                                     printer.SetDeviceAnyInfo(cmbPrinterName.Text.Trim(),
-                                        BRITETO.Printer.Command.SetPrinterName);
+                                        BRITETO.Printer.Command.SET_PRINTER_NAME);
                                 }
                                 if (checkFactoryInfo.Checked)
                                 {
                                     printer.SetDeviceAnyInfo(cmbFactoryInfo.Text.Trim(),
-                                        BRITETO.Printer.Command.SetFactoryInfo);
+                                        BRITETO.Printer.Command.SET_FACTORY_INFO);
                                 }
                                 if (checkMACAddress.Checked)
                                 {
                                     string mac = txtMAC1.Text + txtMAC2.Text + txtMAC3.Text + txtMAC4.Text + txtMAC5.Text + txtMAC6.Text;
-                                    printer.SetDeviceAnyInfo(mac, BRITETO.Printer.Command.SetMacAddress);
+                                    printer.SetDeviceAnyInfo(mac, BRITETO.Printer.Command.SET_MAC);
                                 }
                             }
                         }
@@ -365,14 +364,14 @@ namespace JalnoTra
                     if (checkPrintID.Checked)
                     {
                         printer.PrintDeviceInfo(isTSC
-                            ? BRITETO.Printer.Command.TSC_PrintDeviceInfo
-                            : BRITETO.Printer.Command.PrintDeviceInfo);
+                            ? BRITETO.Printer.Command.PRINT_ID_TSC
+                            : BRITETO.Printer.Command.PRINT_ID);
                     }
                     if (checkPrintSN.Checked)
                     {
                         printer.PrintDeviceInfo(isTSC
-                          ? BRITETO.Printer.Command.TSC_PrintSerialNo
-                          : BRITETO.Printer.Command.PrintSerialNo);
+                          ? BRITETO.Printer.Command.PRINT_SN_TSC
+                          : BRITETO.Printer.Command.PRINT_SN);
 
                     }
 
