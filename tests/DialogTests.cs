@@ -91,7 +91,7 @@ namespace Tests
         [Fact]
         public void SavingSettingWithoutPrinterShowsConnectError()
         {
-            Form form = Program.CreateDialog("TP805", "127.0.0.1,1", "frmSavingPrintSetting");
+            Form form = Program.CreateDialog("TP805", "127.0.0.1," + Rig.FreePort(), "frmSavingPrintSetting");
             Assert.Equal(new[] { MyResources.ConnectError }, Ui.Show(form));
             form.Dispose();
         }

@@ -59,12 +59,8 @@ namespace Tests
         [Fact]
         public void UnreachablePrinterLeavesPortClosed()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
             BasePrinter printer = PrinterUtility.CreatePrinterObject("TP805");
-            printer.CurrentPort = Rig.Port(port);
+            printer.CurrentPort = Rig.Port(Rig.FreePort());
             printer.OpenPort();
             Assert.False(printer.IsPortOpen);
         }

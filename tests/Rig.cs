@@ -30,6 +30,16 @@ namespace Tests
             return netPort;
         }
 
+        /// <summary>a port of this machine that nothing listens on</summary>
+        public static int FreePort()
+        {
+            System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return port;
+        }
+
         public byte[] Paper()
         {
             return File.Exists(StandIn.PaperFile) ? File.ReadAllBytes(StandIn.PaperFile) : new byte[0];
