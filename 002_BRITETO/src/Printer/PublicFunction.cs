@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -24,17 +26,7 @@ namespace BRITETO.Printer
         public static void ReadTextToCtlByLine(string filePath, ComboBox ctl)
         {
             ctl.Items.Clear();
-            if (!File.Exists(filePath))
-            {
-                return;
-            }
-            foreach (string line in File.ReadAllLines(filePath))
-            {
-                if (line.Trim() != "")
-                {
-                    ctl.Items.Add(line.Trim());
-                }
-            }
+            ctl.Items.AddRange(ReadLineItems(filePath));
         }
 
         /// <summary>
@@ -43,13 +35,28 @@ namespace BRITETO.Printer
         public static void ReadTextToCtlByLine(string iniFilePath, string section, string key, ComboBox ctl)
         {
             ctl.Items.Clear();
-            foreach (string item in ReadIniData(section, key, "", iniFilePath).Split(','))
-            {
-                if (item.Trim() != "")
-                {
-                    ctl.Items.Add(item.Trim());
-                }
-            }
+            ctl.Items.AddRange(ReadIniItems(iniFilePath, section, key));
+        }
+
+        /// <summary>
+        /// 文本文件的各行（去掉空白和空行），文件不存在时为空
+        /// </summary>
+        internal static string[] ReadLineItems(string filePath)
+        {
+            return Items(File.Exists(filePath) ? File.ReadAllLines(filePath) : new string[0]);
+        }
+
+        /// <summary>
+        /// INI文件中某节某键的值按逗号分开的各项（去掉空白和空项）
+        /// </summary>
+        internal static string[] ReadIniItems(string iniFilePath, string section, string key)
+        {
+            return Items(ReadIniData(section, key, "", iniFilePath).Split(','));
+        }
+
+        private static string[] Items(IEnumerable<string> values)
+        {
+            return values.Select(v => v.Trim()).Where(v => v != "").ToArray();
         }
 
         /// <summary>
