@@ -61,6 +61,13 @@ namespace Tests
                 Ui.Leave(height);
                 Assert.Equal("500", width.Text);
                 Assert.Equal("10", height.Text);
+                width.Text = "";
+                Ui.Leave(width);
+                height.Text = "12.5";
+                Ui.Leave(height);
+                Assert.Equal("10", width.Text);
+                Assert.Equal("10", height.Text);
+                width.Text = "500";
                 Assert.Empty(Ui.Run(() => Ui.Click(form, "btnPrint")));
                 Settle();
                 Assert.Equal("CLS\r\nSIZE 500 mm,10 mm\r\nTEXT 10,10,\"3\",0,1,1,\"abc\"\r\nTEXT 10,40,\"3\",0,1,1,\"def\"\r\nPRINT 1\r\n",
@@ -84,6 +91,14 @@ namespace Tests
                     Assert.Equal(new[] { MyResources.SavingSettingOK }, Ui.Run(() => Ui.Click(form, "btnSetting")));
                     Settle();
                     Assert.Equal(new byte[] { 1, 1, 2, 3, 3 }, rig.StandIn.SavingValues);
+                }
+                rig.StandIn.SavingValues[2] = 0xD0;
+                using (Form form = Open(rig, "frmSavingPrintSetting"))
+                {
+                    Assert.Single(Ui.Show(form));
+                    Assert.Equal(new[] { MyResources.SavingSettingError }, Ui.Run(() => Ui.Click(form, "btnSetting")));
+                    Settle();
+                    Assert.Equal(new byte[] { 1, 1, 0xD0, 3, 3 }, rig.StandIn.SavingValues);
                 }
             }
         }

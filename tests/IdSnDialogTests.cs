@@ -55,6 +55,8 @@ namespace Tests
                     Ui.Get<TextBox>(form, "txtSNL").Text = "5";
                     Ui.Get<TextBox>(form, "txtPrinterSN").Text = "123";
                     Assert.Equal(new[] { MyResources.SNLengthErr }, Ui.Run(() => Ui.Click(form, "btnWrite")));
+                    Ui.Get<TextBox>(form, "txtSNL").Text = "3x";
+                    Assert.StartsWith(MyResources.WriteError, Ui.Run(() => Ui.Click(form, "btnWrite")).Single());
                     Ui.Get<TextBox>(form, "txtPrinterSN").Text = new string('9', 33);
                     Assert.Equal(new[] { "SN" + MyResources.tooLong + "32！" }, Ui.Run(() => Ui.Click(form, "btnWrite")));
                     Assert.Equal("SN-2", rig.StandIn.Info["SN"]);

@@ -40,7 +40,7 @@ namespace JalnoTra
                     int y = 10;
                     foreach (string line in TSCText)
                     {
-                        strQuery += string.Format("TEXT {0},{1},\"3\",0,1,1,\"{2}\"", x, y, line) + "\r\n";
+                        strQuery += string.Format("TEXT {0},{1},\"3\",0,1,1,\"{2}\"", x, y, line.Replace("\"", "\\[\"]")) + "\r\n";
                         y += 30;
                     }
                     strQuery += "PRINT 1\r\n";
@@ -73,26 +73,30 @@ namespace JalnoTra
         {
             if (sender.Equals(txtPrintableWidth))
             {
+                int width;
+                int.TryParse(txtPrintableWidth.Text.Trim(), out width);
                 //限制可打印宽度不能大于500mm
-                if (int.Parse(txtPrintableWidth.Text.Trim()) > 500)
+                if (width > 500)
                 {
                     txtPrintableWidth.Text = "500";
                 }
                 //限制可打印宽度不能小于10mm
-                if (int.Parse(txtPrintableWidth.Text.Trim()) < 10)
+                if (width < 10)
                 {
                     txtPrintableWidth.Text = "10";
                 }
             }
             else if (sender.Equals(txtPrintableHeigh))
             {
+                int height;
+                int.TryParse(txtPrintableHeigh.Text.Trim(), out height);
                 //限制可打印高度不能大于500mm
-                if (int.Parse(txtPrintableHeigh.Text.Trim()) > 500)
+                if (height > 500)
                 {
                     txtPrintableHeigh.Text = "500";
                 }
                 //限制可打印高度不能小于10mm
-                if (int.Parse(txtPrintableHeigh.Text.Trim()) < 10)
+                if (height < 10)
                 {
                     txtPrintableHeigh.Text = "10";
                 }

@@ -170,7 +170,7 @@ namespace JalnoTra
                 case Action.Read:
                     string[] values=null;
                     string vals = File.ReadAllText(SaveFilePath);
-                    values = ((vals.Trim().IndexOf(',') > 0) ? vals : ",,").Split(',');
+                    values = ((vals.Trim().IndexOf(',') >= 0) ? vals : ",,").Split(',');
 
                     if (!IsGDS)
                     {
@@ -356,8 +356,9 @@ namespace JalnoTra
 
                         MessageBox.Show("Command is Send.");
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show(MyResources.WriteError + ex.Message);
                     }
                     return "";
                 case Action.Print:
@@ -524,9 +525,9 @@ namespace JalnoTra
             btnIsnotChecked.Enabled = isOK;
 
             IsGDS = BRITETO.Printer.GlobalConst.IsGDS.IndexOf(PrinterName + ",") != -1;
-            txtPrinterID.Enabled = !IsGDS;
-            checkPrintID.Enabled = !IsGDS;
-            checkPrintID.Checked = !IsGDS;
+            txtPrinterID.Enabled = isOK && !IsGDS;
+            checkPrintID.Enabled = isOK && !IsGDS;
+            checkPrintID.Checked = isOK && !IsGDS;
             btnClear.Enabled = IsGDS;
             if (BRITETO.Printer.GlobalConst.LockPrinterName.Contains(PrinterName + ","))
             {

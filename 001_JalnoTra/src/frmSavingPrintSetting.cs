@@ -36,6 +36,12 @@ namespace JalnoTra
 
         private void btnSetting_Click(object sender, EventArgs e)
         {
+            if (this.cmbMoreTopSpace.SelectedIndex < 0 || this.cmbMoreBottonSpace.SelectedIndex < 0 || this.cmbVerticalSpacingSaving.SelectedIndex < 0
+                || this.cmbNewLineSaving.SelectedIndex < 0 || this.cmbHeightOfBarcode.SelectedIndex < 0)
+            {
+                MessageBox.Show(MyResources.SavingSettingError);
+                return;
+            }
             try
             {
                 byte[] numArray2 = new byte[] { 
@@ -106,6 +112,7 @@ namespace JalnoTra
             {
                 this.cmbMoreTopSpace.SelectedIndex = buffer[6] - 0x30;
                 buffer2[6] = 0x66;
+                Array.Clear(buffer, 0, buffer.Length);
                 this.printer.WriteData(buffer2, 7);
                 Thread.Sleep(50);
                 this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
@@ -117,6 +124,7 @@ namespace JalnoTra
                 {
                     this.cmbMoreBottonSpace.SelectedIndex = buffer[6] - 0x30;
                     buffer2[6] = 0x67;
+                    Array.Clear(buffer, 0, buffer.Length);
                     this.printer.WriteData(buffer2, 7);
                     Thread.Sleep(50);
                     this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
@@ -128,6 +136,7 @@ namespace JalnoTra
                     {
                         this.cmbVerticalSpacingSaving.SelectedIndex = buffer[6] - 0x30;
                         buffer2[6] = 0x68;
+                        Array.Clear(buffer, 0, buffer.Length);
                         this.printer.WriteData(buffer2, 7);
                         Thread.Sleep(50);
                         this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
@@ -139,6 +148,7 @@ namespace JalnoTra
                         {
                             this.cmbNewLineSaving.SelectedIndex = buffer[6] - 0x30;
                             buffer2[6] = 0x69;
+                            Array.Clear(buffer, 0, buffer.Length);
                             this.printer.WriteData(buffer2, 7);
                             Thread.Sleep(50);
                             this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
