@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using BRITETO.Printer;
 using BRITETO.Printer.PrinterConfigure;
 using Xunit;
@@ -15,7 +16,7 @@ namespace Tests
         {
             byte[] data = new byte[size];
             new Random(size).NextBytes(data);
-            string path = Path.Combine(rig.Dir, "src" + size + ".bin");
+            string path = Path.Combine(Directory.CreateDirectory(Path.Combine(rig.Dir, "src")).FullName, size + ".bin");
             File.WriteAllBytes(path, data);
             return path;
         }
@@ -41,6 +42,28 @@ namespace Tests
                     Assert.Equal(0, Example(rig, method, file, arg));
                     Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(rig.Dir, stored)));
                 }
+            }
+        }
+
+        [Theory]
+        [InlineData("DownloadFonts", "")]
+        [InlineData("DownloadFontsTSC", "")]
+        [InlineData("DownloadUserFont", "user.ttf")]
+        [InlineData("DownloadWebPage", "")]
+        [InlineData("DownloadFile", "")]
+        [InlineData("DFUByYModem", "")]
+        public void PacketRefusedInTheMiddleFailsTheDownload(string method, string arg)
+        {
+            using (Rig rig = new Rig())
+            {
+                string file = MakeFile(rig, 5000);
+                // packet 1 of DD CC BB AA packets, or YModem data block 2, arrives spoiled at every try
+                rig.Printer.CurrentPort = new NoisyPort(Rig.Port(rig.StandIn.Port), data =>
+                    (data.Length > 8 && data[0] == 0xDD && data[4] == 1) || (data.Length == 1029 && data[0] == 0x02 && data[1] == 2));
+                rig.Printer.OpenPort();
+                MethodInfo download = typeof(BasePrinter).GetMethod(method);
+                object[] args = download.GetParameters().Length == 1 ? new object[] { file } : new object[] { file, arg };
+                Assert.False((bool)download.Invoke(rig.Printer, args));
             }
         }
 

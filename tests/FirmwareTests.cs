@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 using BRITETO.Printer;
 using Xunit;
 
@@ -35,6 +36,22 @@ namespace Tests
             return path;
         }
 
+        /// <summary>cuts bytes off the end, so the last head declares more data than the file holds</summary>
+        private static void Truncate(string file, int bytes)
+        {
+            using (FileStream fs = File.OpenWrite(file))
+            {
+                fs.SetLength(fs.Length - bytes);
+            }
+        }
+
+        private static int Finished(Func<int> run)
+        {
+            Task<int> task = Task.Run(run);
+            Assert.True(task.Wait(30000), "the download does not end");
+            return task.Result;
+        }
+
         private static int Example(Rig rig, string method, string file, string arg = "")
         {
             return global::Example.Program.Main(new[] { rig.StandIn.Model, "127.0.0.1," + rig.StandIn.Port, method, file, arg });
@@ -55,6 +72,9 @@ namespace Tests
                 Assert.Equal(0, Example(rig, "DownloadHeadFile", file));
                 Assert.Equal(Random(1500), Stored(rig, "head1.bin"));
                 Assert.Equal(Random(3000), Stored(rig, "head2.bin"));
+
+                Truncate(file, 1000);
+                Assert.Equal(1, Finished(() => Example(rig, "DownloadHeadFile", file)));
             }
         }
 
@@ -67,6 +87,9 @@ namespace Tests
                 Assert.Equal(0, Example(rig, "DownloadGeneral", file, "5"));
                 Assert.Equal(Random(2000), Stored(rig, "general1.bin"));
                 Assert.Equal(Random(1024), Stored(rig, "general2.bin"));
+
+                Truncate(file, 500);
+                Assert.Equal(1, Finished(() => Example(rig, "DownloadGeneral", file, "5")));
             }
         }
 

@@ -308,6 +308,11 @@ namespace BRITETO.Printer
                             e.TotalDownloadedPackageCount++;
                             FireDownloadEvent(e);
                         }
+                        else
+                        {
+                            // 此包重试后仍未被打印机接收：停止下载，按失败结束
+                            break;
+                        }
 
                     }
                 }
@@ -646,6 +651,11 @@ namespace BRITETO.Printer
                             e.TotalDownloadedPackageCount++;
                             FireDownloadEvent(e);
                         }
+                        else
+                        {
+                            // 此包重试后仍未被打印机接收：停止下载，按失败结束
+                            break;
+                        }
 
                     }
                 }
@@ -966,6 +976,11 @@ namespace BRITETO.Printer
                             e.TotalDownloadedSize = totalDownloadSize;
                             e.TotalDownloadedPackageCount++;
                             FireDownloadEvent(e);
+                        }
+                        else
+                        {
+                            // 此包重试后仍未被打印机接收：停止下载，按失败结束
+                            break;
                         }
 
                     }

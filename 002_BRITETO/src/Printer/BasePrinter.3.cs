@@ -603,6 +603,11 @@ namespace BRITETO.Printer
                             arg.TotalDownloadedPackageCount++;
                             this.FireDownloadEvent(arg);//触发下载进度委托
                         }
+                        else
+                        {
+                            // 此包重试后仍未被打印机接收：停止下载，按失败结束
+                            break;
+                        }
                     }
 
                     fsSource.Close();
@@ -821,8 +826,8 @@ namespace BRITETO.Printer
                             _SendPackageYMD[j] = 0xFF;
                         }
                         _SendPackageYMD[0] = 0x02;
-                        _SendPackageYMD[1] = (byte)(m);
-                        _SendPackageYMD[2] = (byte)(0xFF - m);
+                        _SendPackageYMD[1] = (byte)(m + 1);
+                        _SendPackageYMD[2] = (byte)(0xFE - m);
                         if (_CurrentSize > 0)
                         {
                             fsSource.Read(_SendPackage, 0, _CurrentSize);
@@ -837,6 +842,7 @@ namespace BRITETO.Printer
 
                         ///发送下载数据包
                         _CommError = 0;
+                        isDown = false;
                         do
                         {
                             try
@@ -881,6 +887,10 @@ namespace BRITETO.Printer
                             arg.TotalDownloadedPackageCount++;
                             this.FireDownloadEvent(arg);//触发下载进度委托
                         }
+                        else
+                        {
+                            throw new ExceptionData(ResourceMine.ReadDataNotSucess, ExceptionAction.All);
+                        }
                     }
 
                     ///传送结束包
@@ -901,7 +911,7 @@ namespace BRITETO.Printer
                     _SendHeadYMD[0] = 0x01;
                     _SendHeadYMD[1] = 0x00;
                     _SendHeadYMD[2] = 0xFF;
-                    for (i = 0; i < temp.Length; i++)
+                    for (i = 0; i < _SendSTXPackageHead.Length; i++)
                     {
                         _SendSTXPackageHead[i] = 0x00;
                     }
@@ -1019,7 +1029,7 @@ namespace BRITETO.Printer
             byte[] _SendSTXPackageHead = new byte[5];
 
             bool isPortOpen = this.currentPort.IsOpen;
-            FileStream fs;
+            FileStream fs = null;
             byte[] receiveData, sendData;
             int CRCValue;
             byte[] writeData, readData, writeData1;
@@ -1111,6 +1121,10 @@ namespace BRITETO.Printer
             }
             finally
             {
+                if (fs != null)
+                {
+                    fs.Close();
+                }
                 if (this.currentPort != null && !isPortOpen)
                 {
                     this.currentPort.ClosePort();

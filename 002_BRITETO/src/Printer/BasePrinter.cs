@@ -291,6 +291,11 @@ namespace BRITETO.Printer
                             e.TotalDownloadedPackageCount += 1;
                             FireDownloadEvent(e);
                         }
+                        else
+                        {
+                            // 此包重试后仍未被打印机接收：停止下载，按失败结束
+                            break;
+                        }
                     }
                 }
 
@@ -429,7 +434,7 @@ namespace BRITETO.Printer
                     bool bl_ReadHead = true;
                     int packetNo = 0;
                     int n1 = 0;
-                    while (pos < totalFileSize)
+                    while (pos < totalFileSize || !bl_ReadHead)
                     {
                         if (CancelCommunication) return false;
                         if (bl_ReadHead)
@@ -483,10 +488,20 @@ namespace BRITETO.Printer
                             }
                             bl_InitStatus = retry < 100;
                         }
+                        else
+                        {
+                            // 文件头记录的数据长度超出文件剩余部分
+                            bl_InitStatus = false;
+                        }
 
                         if (!bl_InitStatus)
                         {
                             throw new ExceptionData("下载文件时出现通讯错误！\r\n响应包反馈内容不正确！", ExceptionAction.All);
+                        }
+                        if (bl_ReadHead)
+                        {
+                            // 数据已在上面逐包计入，文件头只在读头时计入一次
+                            continue;
                         }
                         downloadedSize += 64;    //已下载的文件字节数
                         totalDownloadedSize += 64;
@@ -626,7 +641,7 @@ namespace BRITETO.Printer
                     int packetNo = 0;
                     int readCount = 0;
 
-                    while (pos < totalFileSize)
+                    while (pos < totalFileSize || !bl_ReadHead)
                     {
                         if (CancelCommunication) return false;
                         if (bl_ReadHead)
@@ -786,11 +801,21 @@ namespace BRITETO.Printer
                                 bl_InitStatus = retry < 100;
                             }
                         }
+                        else
+                        {
+                            // 文件头记录的数据长度超出文件剩余部分
+                            bl_InitStatus = false;
+                        }
 
 
                         if (!bl_InitStatus)
                         {
                             throw new ExceptionData(Printer.PrinterConfigure.ResourceMine.DownloadFontConnectError, ExceptionAction.All);
+                        }
+                        if (bl_ReadHead)
+                        {
+                            // 数据已在上面逐包计入，文件头只在读头时计入一次
+                            continue;
                         }
                         downloadedSize += headSize;    //已下载的文件字节数
                         totalDownloadedSize += headSize;
