@@ -112,7 +112,6 @@ namespace JalnoTra
             {
                 this.cmbMoreTopSpace.SelectedIndex = buffer[6] - 0x30;
                 buffer2[6] = 0x66;
-                Array.Clear(buffer, 0, buffer.Length);
                 this.printer.WriteData(buffer2, 7);
                 Thread.Sleep(50);
                 this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
@@ -124,7 +123,6 @@ namespace JalnoTra
                 {
                     this.cmbMoreBottonSpace.SelectedIndex = buffer[6] - 0x30;
                     buffer2[6] = 0x67;
-                    Array.Clear(buffer, 0, buffer.Length);
                     this.printer.WriteData(buffer2, 7);
                     Thread.Sleep(50);
                     this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
@@ -136,7 +134,6 @@ namespace JalnoTra
                     {
                         this.cmbVerticalSpacingSaving.SelectedIndex = buffer[6] - 0x30;
                         buffer2[6] = 0x68;
-                        Array.Clear(buffer, 0, buffer.Length);
                         this.printer.WriteData(buffer2, 7);
                         Thread.Sleep(50);
                         this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
@@ -148,7 +145,6 @@ namespace JalnoTra
                         {
                             this.cmbNewLineSaving.SelectedIndex = buffer[6] - 0x30;
                             buffer2[6] = 0x69;
-                            Array.Clear(buffer, 0, buffer.Length);
                             this.printer.WriteData(buffer2, 7);
                             Thread.Sleep(50);
                             this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
