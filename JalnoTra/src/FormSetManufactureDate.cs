@@ -48,7 +48,7 @@ namespace JalnoTra
             }
         }
 
-        private void FormSetSecretKey_Load(object sender, EventArgs e)
+        private void FormSetManufactureDate_Load(object sender, EventArgs e)
         {
             this.dtManufacture.Value = DateTime.Now;
         }
@@ -98,7 +98,7 @@ namespace JalnoTra
             base.MinimizeBox = false;
             base.Name = "FormSetManufactureDate";
             base.ShowIcon = false;
-            base.Load += new EventHandler(this.FormSetSecretKey_Load);
+            base.Load += new EventHandler(this.FormSetManufactureDate_Load);
             base.ResumeLayout(false);
             base.PerformLayout();
         }

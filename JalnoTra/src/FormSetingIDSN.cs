@@ -33,8 +33,8 @@ namespace JalnoTra
         private BRITETO.Printer.BasePrinter printer;
 
         private string SaveFilePath = "";
-        private string Path1 = "";
-        private string Path2 = "";
+        private string ManufacturerFilePath = "";
+        private string PrinterListFilePath = "";
 
         public bool isTSC = false;
        
@@ -46,8 +46,8 @@ namespace JalnoTra
 
             #region 保存最后一次设置的信息
            SaveFilePath = BRITETO.ProvideBase.BaseLogger.GetWriteableAppDataPath() +"SaveInfomation.txt";
-           Path1 = BRITETO.ProvideBase.BaseLogger.GetWriteableAppDataPath() + "Manufacturer.txt";
-           Path2 = BRITETO.ProvideBase.BaseLogger.GetWriteableAppDataPath() + "PrinterList.ini";
+           ManufacturerFilePath = BRITETO.ProvideBase.BaseLogger.GetWriteableAppDataPath() + "Manufacturer.txt";
+           PrinterListFilePath = BRITETO.ProvideBase.BaseLogger.GetWriteableAppDataPath() + "PrinterList.ini";
             if (!File.Exists(SaveFilePath))
             {
                
@@ -161,8 +161,8 @@ namespace JalnoTra
         public enum Action { Read,Write,Print}
         public string DoAction(Action action)
         {
-            bool needClose = printer.IsPortOpen;
-            if (!needClose)
+            bool wasOpen = printer.IsPortOpen;
+            if (!wasOpen)
                 printer.OpenPort();
          
             switch (action)
@@ -537,7 +537,7 @@ namespace JalnoTra
 
             }
 
-            BRITETO.Printer.PublicFunction.ReadTextToCtlByLine(Path1, cmbFactoryInfo);
+            BRITETO.Printer.PublicFunction.ReadTextToCtlByLine(ManufacturerFilePath, cmbFactoryInfo);
             DoAction(Action.Read);
 
         }
@@ -546,25 +546,25 @@ namespace JalnoTra
         {
             FormEditList formEditList = new FormEditList();
             formEditList.ItemName = MyResources.PN;//"机型代码";
-            formEditList.FilePath = Path2;
+            formEditList.FilePath = PrinterListFilePath;
             formEditList.IniSection = cmbFactoryInfo.Text;
             formEditList.IniKey = "PL";
             
             formEditList.ShowDialog();
-            if (formEditList.IsC)
+            if (formEditList.IsSaved)
             {
-                BRITETO.Printer.PublicFunction.ReadTextToCtlByLine(Path2, cmbFactoryInfo.Text, "PL", cmbPrinterName);   
+                BRITETO.Printer.PublicFunction.ReadTextToCtlByLine(PrinterListFilePath, cmbFactoryInfo.Text, "PL", cmbPrinterName);   
             }
         }
 
         private void cmbFactoryInfo_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string dd = BRITETO.Printer.PublicFunction.ReadIniData(cmbFactoryInfo.Text, "PL", "", Path2);
+            string modelCodes = BRITETO.Printer.PublicFunction.ReadIniData(cmbFactoryInfo.Text, "PL", "", PrinterListFilePath);
             
             cmbPrinterName.Items.Clear();
-            if (dd.Trim() != "")
+            if (modelCodes.Trim() != "")
             {
-                string[] strArr = dd.Split(',');
+                string[] strArr = modelCodes.Split(',');
                 for (int i = 0; i < strArr.Length; i++)
                 {
                     cmbPrinterName.Items.Add(strArr[i]);
@@ -577,11 +577,11 @@ namespace JalnoTra
         {
             FormEditList formEditList = new BRITETO.PrinterSetting.FormEditList();
             formEditList.ItemName = JalnoTra.MyResources.MN;
-            formEditList.FilePath = Path1;
+            formEditList.FilePath = ManufacturerFilePath;
             formEditList.ShowDialog();
-            if (formEditList.IsC)
+            if (formEditList.IsSaved)
             {
-                BRITETO.Printer.PublicFunction.ReadTextToCtlByLine(Path1, cmbFactoryInfo);
+                BRITETO.Printer.PublicFunction.ReadTextToCtlByLine(ManufacturerFilePath, cmbFactoryInfo);
             }
         }
 

@@ -44,19 +44,19 @@ namespace JalnoTra
             }
             try
             {
-                byte[] numArray2 = new byte[] { 
+                byte[] command = new byte[] { 
                     0x1d, 0x28, 0x45, 3, 0, 1, 0x49, 0x4e
                  };
-                this.printer.WriteData(numArray2, 8);
+                this.printer.WriteData(command, 8);
                 byte[] buffer = new byte[] { 
                     0x1d, 0x28, 0x45, 0x10, 0, 5, 0x65, (byte) this.cmbMoreTopSpace.SelectedIndex, 0, 0x66, (byte) this.cmbMoreBottonSpace.SelectedIndex, 0, 0x67, (byte) this.cmbVerticalSpacingSaving.SelectedIndex, 0, 0x68, (byte) this.cmbNewLineSaving.SelectedIndex, 
                     0, 0x69, (byte) this.cmbHeightOfBarcode.SelectedIndex, 0
                  };
                 this.printer.WriteData(buffer, buffer.Length);
-                numArray2 = new byte[] { 
+                command = new byte[] { 
                     0x1d, 0x28, 0x45, 4, 0, 2, 0x4f, 0x55, 0x54
                  };
-                this.printer.WriteData(numArray2, 9);
+                this.printer.WriteData(command, 9);
                 MessageBox.Show(MyResources.SavingSettingOK);
                 base.Close();
             }
@@ -98,10 +98,10 @@ namespace JalnoTra
         private void ReadSetting()
         {
             byte[] buffer = new byte[0xff];
-            byte[] buffer2 = new byte[] { 
+            byte[] query = new byte[] { 
                 0x1d, 40, 0x45, 2, 0, 6, 0x65
              };
-            this.printer.WriteData(buffer2, 7);
+            this.printer.WriteData(query, 7);
             Thread.Sleep(50);
             this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
             if (buffer[6] < 0x30)
@@ -111,8 +111,8 @@ namespace JalnoTra
             else
             {
                 this.cmbMoreTopSpace.SelectedIndex = buffer[6] - 0x30;
-                buffer2[6] = 0x66;
-                this.printer.WriteData(buffer2, 7);
+                query[6] = 0x66;
+                this.printer.WriteData(query, 7);
                 Thread.Sleep(50);
                 this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
                 if (buffer[6] < 0x30)
@@ -122,8 +122,8 @@ namespace JalnoTra
                 else
                 {
                     this.cmbMoreBottonSpace.SelectedIndex = buffer[6] - 0x30;
-                    buffer2[6] = 0x67;
-                    this.printer.WriteData(buffer2, 7);
+                    query[6] = 0x67;
+                    this.printer.WriteData(query, 7);
                     Thread.Sleep(50);
                     this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
                     if (buffer[6] < 0x30)
@@ -133,8 +133,8 @@ namespace JalnoTra
                     else
                     {
                         this.cmbVerticalSpacingSaving.SelectedIndex = buffer[6] - 0x30;
-                        buffer2[6] = 0x68;
-                        this.printer.WriteData(buffer2, 7);
+                        query[6] = 0x68;
+                        this.printer.WriteData(query, 7);
                         Thread.Sleep(50);
                         this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
                         if (buffer[6] < 0x30)
@@ -144,8 +144,8 @@ namespace JalnoTra
                         else
                         {
                             this.cmbNewLineSaving.SelectedIndex = buffer[6] - 0x30;
-                            buffer2[6] = 0x69;
-                            this.printer.WriteData(buffer2, 7);
+                            query[6] = 0x69;
+                            this.printer.WriteData(query, 7);
                             Thread.Sleep(50);
                             this.printer.ReadDataUtilEOF(buffer, 0, 0, 20);
                             if (buffer[6] < 0x30)

@@ -695,9 +695,9 @@ namespace BRITETO.Printer
         /// 下载自定义字库文件到打印机,仅冰井所有机型(GDIs除外)通用
         /// </summary>
         /// <param name="fileName">文件名</param>
-        /// <param name="l1">自定义字体文件名称及后缀长度</param>
+        /// <param name="fontName">自定义字体文件名称及后缀长度</param>
         /// <returns>下载是否成功</returns>
-        public bool DownloadUserFont(string fileName, string l1)
+        public bool DownloadUserFont(string fileName, string fontName)
         {
             DownloadNoticeEventArgs e = new DownloadNoticeEventArgs();
             // 1. 判断文件是否存在
@@ -757,7 +757,7 @@ namespace BRITETO.Printer
                     ret = false;
                     byte[] data;
                     byte[] ret2 = new byte[2];
-                    data = Encoding.GetEncoding("ASCII").GetBytes("\x1B\x1C& V1 do \"userfont_download\"\"" + l1 + "\"\r\n");
+                    data = Encoding.GetEncoding("ASCII").GetBytes("\x1B\x1C& V1 do \"userfont_download\"\"" + fontName + "\"\r\n");
 
                     try
                     {

@@ -73,13 +73,13 @@ namespace BRITETO.Printer
 
                 //开始进行下载前的初始化通讯命令，如果在通讯错误，则最多重试2次进行通讯。
                 byte[] data = null;
-                int n = 0; //默认值,尝试通讯次数
+                int testNum = 0; //默认值,尝试通讯次数
                 
                 e.EventType = DownloadNoticeEventType.StartDownload;
                 FireDownloadEvent(e);
                 do
                 {
-                    n++;
+                    testNum++;
                     bl_InitStatus = false;
                     byte[] sendData = new byte[] { 0x12, 0x4F };  //获取系统状态命令
                     byte[] receiveData = new byte[2];
@@ -87,17 +87,17 @@ namespace BRITETO.Printer
                     try
                     {
                         this.currentPort.WriteData(sendData, 0, 2);
-                        int n4 = 0;
+                        int readCount = 0;
 
                         try
                         {
-                            n4 = this.ReadData(ref receiveData, 0, 2);    //接收数据
+                            readCount = this.ReadData(ref receiveData, 0, 2);    //接收数据
                         }
                         catch (TimeoutException)
                         {
                         }
 
-                        if ((n4 == 2) && (receiveData[0] == 0x4F) && (receiveData[1] == 0x4B))
+                        if ((readCount == 2) && (receiveData[0] == 0x4F) && (receiveData[1] == 0x4B))
                         {
                             bl_InitStatus = true;
                         }
@@ -108,7 +108,7 @@ namespace BRITETO.Printer
                         throw ex;
                     }
                     
-                } while (!bl_InitStatus && n < 2 && !this.CancelCommunication);   //如果成功或者达到尝试最大次数（2次）或者用户取消操作，则退出循环
+                } while (!bl_InitStatus && testNum < 2 && !this.CancelCommunication);   //如果成功或者达到尝试最大次数（2次）或者用户取消操作，则退出循环
 
                 //如果在初始化通讯命令时出现错误，则退出函数
                 if (!bl_InitStatus)
@@ -146,8 +146,8 @@ namespace BRITETO.Printer
                     if ((entity.Length % bufferSize) == 0) packetCount++;
 
                     e.EventType = DownloadNoticeEventType.Downloading;
-                    int n2 = fileName.LastIndexOf("\\");
-                    e.CurrentFileName = (n2 > 0) ? fileName.Substring(n2+1) : fileName;
+                    int sindex = fileName.LastIndexOf("\\");
+                    e.CurrentFileName = (sindex > 0) ? fileName.Substring(sindex+1) : fileName;
                     e.CurrentFileItemNo = 1;
                     e.CurrentFileSize = entity.Length;
                     e.CurrentFilePackageCount = packetCount;
@@ -155,8 +155,8 @@ namespace BRITETO.Printer
                     e.CurrentDownloadSize = 0;
                     FireDownloadEvent(e);
 
-                    int n6 = (int)entity.Length;  //剩余需要下载的字节总数
-                    int n5 = 0;  //本包需要下载的字节数
+                    int leftDownLoadSize = (int)entity.Length;  //剩余需要下载的字节总数
+                    int dataLen = 0;  //本包需要下载的字节数
                     downloadedSize = 0;    //已下载的文件字节数
 
                     //开始下载文件字节数据，每次都是从字库查询出 字节流，对其进行通讯协议包，然后通过串行改写器发出，然后打印机进行回送，则认为单个包下载成功，然后进行下一个包的下载，直到通讯更换成失败或者文件 下载结束！
@@ -167,32 +167,32 @@ namespace BRITETO.Printer
                         //Math.Ceiling  取相邻的上整数：Math.Ceiling(8.1) = 9；Math.Ceiling(8.9) = 9；  Math.Ceiling(-8.1) = -8；
                         //packetCount     这是需要下载的总包数，按照每包大小BufferSize字节是需要的包数
 
-                        if (n6 >= bufferSize)
+                        if (leftDownLoadSize >= bufferSize)
                         {
-                            n5 = bufferSize;
-                            n6 -= n5;
+                            dataLen = bufferSize;
+                            leftDownLoadSize -= dataLen;
                         }
                         else
                         {
-                            n5 = n6;
+                            dataLen = leftDownLoadSize;
                         }
                         for (int k = pos - 2; k < sendDataBuffer.Length; k++)
                         {
                             sendDataBuffer[k] = 0xff;
                         }
-                        if (n5 > 0)
+                        if (dataLen > 0)
                         {
-                            entity.Read(sendDataBuffer, pos, n5);
+                            entity.Read(sendDataBuffer, pos, dataLen);
                         }
                         ByteArrayUtility.Int32ToByteArray(i, sendDataBuffer, 4);
-                        ByteArrayUtility.ShortToByteArray((short)n5, sendDataBuffer, 8);
-                        int n7 = 0;
+                        ByteArrayUtility.ShortToByteArray((short)dataLen, sendDataBuffer, 8);
+                        int cs = 0;
                         for (int l = 0; l < (pos + bufferSize); l++)
                         {
-                            n7 += sendDataBuffer[l];
-                            n7 &= 0xffff;
+                            cs += sendDataBuffer[l];
+                            cs &= 0xffff;
                         }
-                        ByteArrayUtility.ShortToByteArray((short)n7, sendDataBuffer, pos + bufferSize);
+                        ByteArrayUtility.ShortToByteArray((short)cs, sendDataBuffer, pos + bufferSize);
                         int retryCount = 0;
                         while (true)
                         {
@@ -213,32 +213,32 @@ namespace BRITETO.Printer
                                 
 
                                 //等待接受下载成功的反馈信息
-                                int n9 = 0;
-                                int n10 = 0;
-                                int n11 = data.Length;
-                                int n12 = 0;
+                                int readTemp = 0;
+                                int readLen = 0;
+                                int waitLength = data.Length;
+                                int waitTime = 0;
                                 //等待下载成功的反馈信息，如果不成功则重新下载包信息
                                 System.Threading.Thread.Sleep(20);
                                 do
                                 {
                                     try
                                     {
-                                        n9 = 0;
-                                        n9 += this.currentPort.ReadData(data, n10, n11);
-                                        n10 += n9;
-                                        n11 -= n9;
+                                        readTemp = 0;
+                                        readTemp += this.currentPort.ReadData(data, readLen, waitLength);
+                                        readLen += readTemp;
+                                        waitLength -= readTemp;
                                     }
                                     catch (TimeoutException)
                                     {
                                     }
-                                    if (n11 > 0)
+                                    if (waitLength > 0)
                                     {
-                                        System.Threading.Thread.Sleep((int)(++n12 * 3));
+                                        System.Threading.Thread.Sleep((int)(++waitTime * 3));
                                     }
                                 }
-                                while ((n11 > 0) && (n12 < 5) && !this.CancelCommunication);
+                                while ((waitLength > 0) && (waitTime < 5) && !this.CancelCommunication);
 
-                                if (n11 > 0)
+                                if (waitLength > 0)
                                 {
                                     throw new ExceptionData(Printer.PrinterConfigure.ResourceMine.DownloadFontConnectError, ExceptionAction.All);
                                 }
@@ -253,13 +253,13 @@ namespace BRITETO.Printer
                                 }
                                 if (bl_InitStatus && (data[8] == 0) && (data[9] == 0))
                                 {
-                                    n7 = 0;
+                                    cs = 0;
                                     for (int q = 0; q < 10; q++)
                                     {
-                                        n7 += data[q];
-                                        n7 &= 0xffff;
+                                        cs += data[q];
+                                        cs &= 0xffff;
                                     }
-                                    bl_InitStatus = (data[10] == (n7 & 0xff)) && (data[11] == ((n7 & 0xff00) >> 8));
+                                    bl_InitStatus = (data[10] == (cs & 0xff)) && (data[11] == ((cs & 0xff00) >> 8));
                                 }
                                 else
                                 {
@@ -282,8 +282,8 @@ namespace BRITETO.Printer
                         }
                         if (bl_InitStatus)
                         {
-                            downloadedSize += n5;
-                            totalDownloadedSize += n5;
+                            downloadedSize += dataLen;
+                            totalDownloadedSize += dataLen;
                             e.EventType = DownloadNoticeEventType.CompleteOnePacket;
                             e.CurrentFilePackageNo = i;
                             e.CurrentDownloadSize = downloadedSize;
@@ -417,8 +417,8 @@ namespace BRITETO.Printer
                     if ((entity.Length % bufferSize) == 0) packetCount++;
 
                     e.EventType = DownloadNoticeEventType.Downloading;
-                    int n = fileName.LastIndexOf("\\");
-                    e.CurrentFileName = (n > 0) ? fileName.Substring(n + 1) : fileName;
+                    int sindex = fileName.LastIndexOf("\\");
+                    e.CurrentFileName = (sindex > 0) ? fileName.Substring(sindex + 1) : fileName;
                     e.CurrentFileItemNo = 1;
                     e.CurrentFileSize = entity.Length;
                     e.CurrentFilePackageCount = packetCount;
@@ -433,14 +433,14 @@ namespace BRITETO.Printer
                     //每64个字节是数据文件头，此文件头记录了数据文件的长度信息，读取完文件头，将文件进行分包下载即可。
                     bool bl_ReadHead = true;
                     int packetNo = 0;
-                    int n1 = 0;
+                    int dataSize = 0;
                     while (pos < totalFileSize || !bl_ReadHead)
                     {
                         if (CancelCommunication) return false;
                         if (bl_ReadHead)
                         {
                             entity.Read(head, 0, 64);
-                            n1 = head[12] * 256 * 256 * 256 + head[13] * 256 * 256 + head[14] * 256 + head[15];
+                            dataSize = head[12] * 256 * 256 * 256 + head[13] * 256 * 256 + head[14] * 256 + head[15];
 
                             pos += 64;
                             bl_ReadHead = false;
@@ -450,13 +450,13 @@ namespace BRITETO.Printer
 
                             bl_InitStatus = true;
                         }
-                        else if (totalFileSize >= (pos + n1))
+                        else if (totalFileSize >= (pos + dataSize))
                         {
                             long dataStart = pos;
                             int packetSize = 0;
-                            while (pos < (n1 + dataStart))
+                            while (pos < (dataSize + dataStart))
                             {
-                                packetSize = (int)(((pos + bufferSize) > (n1 + dataStart)) ? ((n1 + dataStart) - pos) : bufferSize);   //算出下次数据要下载的文件大小
+                                packetSize = (int)(((pos + bufferSize) > (dataSize + dataStart)) ? ((dataSize + dataStart) - pos) : bufferSize);   //算出下次数据要下载的文件大小
                                 file = new byte[packetSize];
                                 entity.Read(file, 0, packetSize);
                                 this.currentPort.WriteData(file, 0, file.Length);
@@ -574,7 +574,7 @@ namespace BRITETO.Printer
             byte[] head = new byte[headSize];
             byte[] file;
             long pos = 0;
-            int n1 = 0;
+            int dataSize = 0;
             string errstr = "";
 
             totalPackageCount = PackageCount;
@@ -621,8 +621,8 @@ namespace BRITETO.Printer
                     if ((entity.Length % bufferSize) == 0) packetCount++;
 
                     e.EventType = DownloadNoticeEventType.Downloading;
-                    int n = fileName.LastIndexOf("\\");
-                    e.CurrentFileName = (n > 0) ? fileName.Substring(n + 1) : fileName;
+                    int sindex = fileName.LastIndexOf("\\");
+                    e.CurrentFileName = (sindex > 0) ? fileName.Substring(sindex + 1) : fileName;
                     e.CurrentFileItemNo = 1;
                     e.CurrentFileSize = entity.Length;
                     e.CurrentFilePackageCount = PackageCount;
@@ -647,7 +647,7 @@ namespace BRITETO.Printer
                         if (bl_ReadHead)
                         {
                             entity.Read(head, 0, headSize);
-                            n1 = head[4] + head[5] * 256 + head[6] * 256 * 256 + head[7] * 256 * 256 * 256;
+                            dataSize = head[4] + head[5] * 256 + head[6] * 256 * 256 + head[7] * 256 * 256 * 256;
 
                             pos += headSize;
                             bl_ReadHead = false;
@@ -727,13 +727,13 @@ namespace BRITETO.Printer
                             bl_InitStatus = true;
 
                         }
-                        else if (totalFileSize >= (pos + n1))
+                        else if (totalFileSize >= (pos + dataSize))
                         {
                             long dataStart = pos;
                             int packetSize = 0;
-                            while (pos < (n1 + dataStart))
+                            while (pos < (dataSize + dataStart))
                             {
-                                packetSize = (int)(((pos + bufferSize) > (n1 + dataStart)) ? ((n1 + dataStart) - pos) : bufferSize);   //算出下次数据要下载的文件大小
+                                packetSize = (int)(((pos + bufferSize) > (dataSize + dataStart)) ? ((dataSize + dataStart) - pos) : bufferSize);   //算出下次数据要下载的文件大小
                                 file = new byte[packetSize];
                                 entity.Read(file, 0, packetSize);
                                 this.currentPort.WriteData(file, 0, file.Length);

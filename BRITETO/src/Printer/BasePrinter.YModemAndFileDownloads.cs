@@ -30,7 +30,7 @@ namespace BRITETO.Printer
                 return false;
             }
 
-            int _nFileCount = 0;
+            int _nBlockNo = 0;
             int _nPartCount = 0;
             int _nDownloadSize = 1024;
             string _FileName;
@@ -124,7 +124,7 @@ namespace BRITETO.Printer
 
                 ///设置包体数据
                 PublicFunction.delay(5000);
-                int i1 = 0;
+                int _ntry = 0;
                 blnOK = false;
                 _ReceiveData = new byte[2];
                 do
@@ -140,7 +140,7 @@ namespace BRITETO.Printer
                     }
 
                     Thread.Sleep(500);
-                } while (i1++ < 5 && !blnOK);
+                } while (_ntry++ < 5 && !blnOK);
 
                 if (!blnOK)
                 {
@@ -157,8 +157,8 @@ namespace BRITETO.Printer
                 {
                     int _nFilePartCount = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(fsSource.Length) / Convert.ToDouble(_nDownloadSize)));
                     arg.EventType = DownloadNoticeEventType.Downloading;
-                    int _nFileNameLength = fileName.LastIndexOf("\\");
-                    arg.CurrentFileName = _nFileNameLength > 0 ? fileName.Substring(_nFileNameLength + 1) : fileName;
+                    int sindex = fileName.LastIndexOf("\\");
+                    arg.CurrentFileName = sindex > 0 ? fileName.Substring(sindex + 1) : fileName;
                     arg.CurrentFileItemNo = 1;
                     arg.CurrentFileSize = fsSource.Length;
                     arg.CurrentFilePackageCount = _nFilePartCount;
@@ -188,8 +188,8 @@ namespace BRITETO.Printer
                             _SendPackageYMD[j] = 0xFF;
                         }
                         _SendPackageYMD[0] = 0x02;
-                        _SendPackageYMD[1] = (byte)(++_nFileCount);
-                        _SendPackageYMD[2] = (byte)(0xFF - _nFileCount);
+                        _SendPackageYMD[1] = (byte)(++_nBlockNo);
+                        _SendPackageYMD[2] = (byte)(0xFF - _nBlockNo);
                         if (_CurrentSize > 0)
                         {
                             fsSource.Read(_SendPackage, 0, _CurrentSize);
@@ -397,16 +397,16 @@ namespace BRITETO.Printer
                     {
                         this.currentPort.WriteData(_cmdCheck, 0, _cmdCheck.Length);
                         Thread.Sleep(3000);
-                        int re1 = 0;
+                        int readCount = 0;
                         try
                         {
-                            re1 = ReadData(ref _ReceiveCheck, 0, 2);
+                            readCount = ReadData(ref _ReceiveCheck, 0, 2);
                         }
                         catch (TimeoutException)
                         {
 
                         }
-                        if (re1 == 2 && _ReceiveCheck[0] == 'O' && _ReceiveCheck[1] == 'K')
+                        if (readCount == 2 && _ReceiveCheck[0] == 'O' && _ReceiveCheck[1] == 'K')
                         {
                             _DownMode = true;
                         }
@@ -456,8 +456,8 @@ namespace BRITETO.Printer
                         _nFilePartCount++;
                     }
                     arg.EventType = DownloadNoticeEventType.Downloading;
-                    int _nFileNameLength = fileName.LastIndexOf("\\");
-                    arg.CurrentFileName = _nFileNameLength > 0 ? fileName.Substring(_nFileNameLength + 1) : fileName;
+                    int sindex = fileName.LastIndexOf("\\");
+                    arg.CurrentFileName = sindex > 0 ? fileName.Substring(sindex + 1) : fileName;
                     arg.CurrentFileItemNo = 1;
                     arg.CurrentFileSize = fsSource.Length;
                     arg.CurrentFilePackageCount = _nFilePartCount;
@@ -792,8 +792,8 @@ namespace BRITETO.Printer
                 {
                     int _nFilePartCount = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(fsSource.Length) / Convert.ToDouble(_nDownloadSize)));
                     arg.EventType = DownloadNoticeEventType.Downloading;
-                    int _nFileCount = fileName.LastIndexOf("\\");
-                    arg.CurrentFileName = _nFileCount > 0 ? fileName.Substring(_nFileCount + 1) : fileName;
+                    int sindex = fileName.LastIndexOf("\\");
+                    arg.CurrentFileName = sindex > 0 ? fileName.Substring(sindex + 1) : fileName;
                     arg.CurrentFileItemNo = 1;
                     arg.CurrentFileSize = fsSource.Length;
                     arg.CurrentFilePackageCount = _nFilePartCount;
@@ -1030,10 +1030,10 @@ namespace BRITETO.Printer
 
             bool isPortOpen = this.currentPort.IsOpen;
             FileStream fs = null;
-            byte[] receiveData, sendData;
+            byte[] partData, sendData;
             int CRCValue;
             byte[] writeData, readData, writeData1;
-            int i, j, ntry;
+            int i, j, part;
 
             try
             {
@@ -1070,7 +1070,7 @@ namespace BRITETO.Printer
                 }
 
                 fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
-                for (ntry = 0; ntry < _nFilePartCount; ntry++)
+                for (part = 0; part < _nFilePartCount; part++)
                 {
                     if (CancelCommunication)
                     {
@@ -1087,16 +1087,16 @@ namespace BRITETO.Printer
                     {
                         j = counts;
                     }
-                    receiveData = new byte[j];
+                    partData = new byte[j];
                     if (j > 0)
                     {
-                        fs.Read(receiveData, 0, j);
+                        fs.Read(partData, 0, j);
                     }
                     i = 0;
                     while (i < 5)
                     {
                         i++;
-                        currentPort.WriteData(receiveData, 0, receiveData.Length);
+                        currentPort.WriteData(partData, 0, partData.Length);
                         Thread.Sleep(10);
                         ReadData(ref readData, 0, 1);
                         if (readData[0] == 0x0A)

@@ -27,7 +27,7 @@ namespace BRITETO.PrinterSetting
         public string IniSection { get; set; }
         public string IniKey { get; set; }
         /// <summary>用户保存了修改</summary>
-        public bool IsC { get; private set; }
+        public bool IsSaved { get; private set; }
 
         public FormEditList()
         {
@@ -78,7 +78,7 @@ namespace BRITETO.PrinterSetting
             {
                 File.WriteAllLines(FilePath, items);
             }
-            IsC = true;
+            IsSaved = true;
             Close();
         }
 
