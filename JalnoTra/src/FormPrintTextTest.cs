@@ -32,8 +32,7 @@ namespace JalnoTra
                 }
                 else
                 {
-                    string strQuery = "";
-                    strQuery = "CLS\r\n";
+                    string strQuery = "CLS\r\n";
                     strQuery += string.Format("SIZE {0} mm,{1} mm\r\n", int.Parse(txtPrintableWidth.Text), int.Parse(txtPrintableHeigh.Text));
                     string[] TSCText = txtPrintText.Text.Replace("\r\n", "\n").Split('\n');
                     int x = 10;
@@ -60,9 +59,9 @@ namespace JalnoTra
 
         private void CheckImportNumber(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if ((e.KeyChar < (char)48) || (e.KeyChar > (char)57))
+            if ((e.KeyChar < '0') || (e.KeyChar > '9'))
             {
-                if ((e.KeyChar.ToString() != ".") && (e.KeyChar != (char)8))
+                if ((e.KeyChar.ToString() != ".") && (e.KeyChar != '\b'))
                 {
                     e.Handled = true;
                 }

@@ -168,9 +168,8 @@ namespace JalnoTra
             switch (action)
             {
                 case Action.Read:
-                    string[] values=null;
                     string vals = File.ReadAllText(SaveFilePath);
-                    values = ((vals.Trim().IndexOf(',') >= 0) ? vals : ",,").Split(',');
+                    string[] values = ((vals.Trim().IndexOf(',') >= 0) ? vals : ",,").Split(',');
 
                     if (!IsGDS)
                     {

@@ -235,8 +235,7 @@ namespace BRITETO.Printer
                                 {
                                     try
                                     {
-                                        readTemp = 0;
-                                        readTemp += this.currentPort.ReadData(netCmdReturn, readLen, waitLength);
+                                        readTemp = this.currentPort.ReadData(netCmdReturn, readLen, waitLength);
                                         readLen += readTemp;
                                         waitLength -= readTemp;
                                     }
@@ -272,12 +271,12 @@ namespace BRITETO.Printer
                                     {
                                         // 判断发送给打印机的校验和是否与打印机自身求的校验和一致
                                         cs = 0;
-                                        for (int k = 0; k < 10; k++)
+                                        for (int k = 0; k < dataHeadLen; k++)
                                         {
                                             cs += netCmdReturn[k];
                                             cs &= 0xFFFF;
                                         }
-                                        ret = netCmdReturn[10] == ((byte)(cs & 0xFF)) && netCmdReturn[11] == ((byte)((cs & 0xFF00) >> 8));
+                                        ret = netCmdReturn[10] == (cs & 0xFF) && netCmdReturn[11] == ((cs & 0xFF00) >> 8);
                                     }
                                     else
                                     {
@@ -322,7 +321,7 @@ namespace BRITETO.Printer
                 if (!CancelCommunication)
                 {
                     e.EventType = DownloadNoticeEventType.Error;
-                    e.ErrorMessage = (exception is ExceptionData) ? ((ExceptionData)exception).Message : exception.Message;
+                    e.ErrorMessage = exception.Message;
                     e.OccuredException = exception;
                     FireDownloadEvent(e);
                     return false;
@@ -545,10 +544,6 @@ namespace BRITETO.Printer
                         {
                             try
                             {
-                                if (i == totalPackage - 1)
-                                {
-                                    i = totalPackage - 1;
-                                }
                                 // 填写返回数据默认值
                                 for (int x = 0; x < netCmdReturn.Length; x++)
                                 {
@@ -580,8 +575,7 @@ namespace BRITETO.Printer
                                 {
                                     try
                                     {
-                                        readTemp = 0;
-                                        readTemp += this.currentPort.ReadData(netCmdReturn, readLen, waitLength);
+                                        readTemp = this.currentPort.ReadData(netCmdReturn, readLen, waitLength);
                                         readLen += readTemp;
                                         waitLength -= readTemp;
                                     }
@@ -616,12 +610,12 @@ namespace BRITETO.Printer
                                 {
                                     // 判断发送给打印机的校验和是否与打印机自身求的校验和一致
                                     cs = 0;
-                                    for (int k = 0; k < 10; k++)
+                                    for (int k = 0; k < dataHeadLen; k++)
                                     {
                                         cs += netCmdReturn[k];
                                         cs &= 0xFFFF;
                                     }
-                                    ret = netCmdReturn[10] == ((byte)(cs & 0xFF)) && netCmdReturn[11] == ((byte)((cs & 0xFF00) >> 8));
+                                    ret = netCmdReturn[10] == (cs & 0xFF) && netCmdReturn[11] == ((cs & 0xFF00) >> 8);
                                 }
                                 else
                                 {
@@ -665,7 +659,7 @@ namespace BRITETO.Printer
                 if (!CancelCommunication)
                 {
                     e.EventType = DownloadNoticeEventType.Error;
-                    e.ErrorMessage = (exception is ExceptionData) ? ((ExceptionData)exception).Message : exception.Message;
+                    e.ErrorMessage = exception.Message;
                     e.OccuredException = exception;
                     FireDownloadEvent(e);
                     return false;
@@ -875,10 +869,6 @@ namespace BRITETO.Printer
                         {
                             try
                             {
-                                if (i == totalPackage - 1)
-                                {
-                                    i = totalPackage - 1;
-                                }
                                 // 填写返回数据默认值
                                 for (int x = 0; x < netCmdReturn.Length; x++)
                                 {
@@ -906,8 +896,7 @@ namespace BRITETO.Printer
                                 {
                                     try
                                     {
-                                        readTemp = 0;
-                                        readTemp += this.currentPort.ReadData(netCmdReturn, readLen, waitLength);
+                                        readTemp = this.currentPort.ReadData(netCmdReturn, readLen, waitLength);
                                         readLen += readTemp;
                                         waitLength -= readTemp;
                                     }
@@ -942,12 +931,12 @@ namespace BRITETO.Printer
                                 {
                                     // 判断发送给打印机的校验和是否与打印机自身求的校验和一致
                                     cs = 0;
-                                    for (int k = 0; k < 10; k++)
+                                    for (int k = 0; k < dataHeadLen; k++)
                                     {
                                         cs += netCmdReturn[k];
                                         cs &= 0xFFFF;
                                     }
-                                    ret = netCmdReturn[10] == ((byte)(cs & 0xFF)) && netCmdReturn[11] == ((byte)((cs & 0xFF00) >> 8));
+                                    ret = netCmdReturn[10] == (cs & 0xFF) && netCmdReturn[11] == ((cs & 0xFF00) >> 8);
                                 }
                                 else
                                 {
@@ -991,7 +980,7 @@ namespace BRITETO.Printer
                 if (!CancelCommunication)
                 {
                     e.EventType = DownloadNoticeEventType.Error;
-                    e.ErrorMessage = (exception is ExceptionData) ? ((ExceptionData)exception).Message : exception.Message;
+                    e.ErrorMessage = exception.Message;
                     e.OccuredException = exception;
                     FireDownloadEvent(e);
                     return false;

@@ -223,8 +223,7 @@ namespace BRITETO.Printer
                                 {
                                     try
                                     {
-                                        readTemp = 0;
-                                        readTemp += this.currentPort.ReadData(data, readLen, waitLength);
+                                        readTemp = this.currentPort.ReadData(data, readLen, waitLength);
                                         readLen += readTemp;
                                         waitLength -= readTemp;
                                     }
@@ -233,7 +232,7 @@ namespace BRITETO.Printer
                                     }
                                     if (waitLength > 0)
                                     {
-                                        System.Threading.Thread.Sleep((int)(++waitTime * 3));
+                                        System.Threading.Thread.Sleep(++waitTime * 3);
                                     }
                                 }
                                 while ((waitLength > 0) && (waitTime < 5) && !this.CancelCommunication);
@@ -254,7 +253,7 @@ namespace BRITETO.Printer
                                 if (bl_InitStatus && (data[8] == 0) && (data[9] == 0))
                                 {
                                     cs = 0;
-                                    for (int q = 0; q < 10; q++)
+                                    for (int q = 0; q < pos; q++)
                                     {
                                         cs += data[q];
                                         cs &= 0xffff;
@@ -306,7 +305,7 @@ namespace BRITETO.Printer
                 if (!CancelCommunication)
                 {
                     e.EventType = DownloadNoticeEventType.Error;
-                    e.ErrorMessage = ex is ExceptionData ? ((ExceptionData)ex).Message : ex.Message;
+                    e.ErrorMessage = ex.Message;
                     e.OccuredException = ex;
                     FireDownloadEvent(e);
                     return false;
@@ -463,8 +462,8 @@ namespace BRITETO.Printer
                                 pos += packetSize;
 
                                 packetNo++;
-                                downloadedSize += (long)packetSize;
-                                totalDownloadedSize += (long)packetSize;
+                                downloadedSize += packetSize;
+                                totalDownloadedSize += packetSize;
                                 e.EventType = DownloadNoticeEventType.CompleteOnePacket;
                                 e.CurrentFilePackageNo = packetNo;
                                 e.CurrentDownloadSize = downloadedSize;
@@ -521,7 +520,7 @@ namespace BRITETO.Printer
                 if (!CancelCommunication)
                 {
                     e.EventType = DownloadNoticeEventType.Error;
-                    e.ErrorMessage = ex is ExceptionData ? ((ExceptionData)ex).Message : ex.Message;
+                    e.ErrorMessage = ex.Message;
                     e.OccuredException = ex;
                     FireDownloadEvent(e);
                     return false;
@@ -661,22 +660,22 @@ namespace BRITETO.Printer
                             {
                                 switch (temp[0])
                                 {
-                                    case (byte)1:
+                                    case 1:
                                         errstr = Printer.PrinterConfigure.ResourceMine.err_Type;
                                         break;
-                                    case (byte)2:
+                                    case 2:
                                         errstr = Printer.PrinterConfigure.ResourceMine.err_Head;
                                         break;
-                                    case (byte)3:
+                                    case 3:
                                         errstr = Printer.PrinterConfigure.ResourceMine.err_Crc;
                                         break;
-                                    case (byte)4:
+                                    case 4:
                                         errstr = Printer.PrinterConfigure.ResourceMine.err_Storage;
                                         break;
-                                    case (byte)5:
+                                    case 5:
                                         errstr = Printer.PrinterConfigure.ResourceMine.err_StorageCheck;
                                         break;
-                                    case (byte)6:
+                                    case 6:
                                         errstr = Printer.PrinterConfigure.ResourceMine.err_Name;
                                         break;
                                 }
@@ -694,22 +693,22 @@ namespace BRITETO.Printer
                                 {
                                     switch (temp[0])
                                     {
-                                        case (byte)1:
+                                        case 1:
                                             errstr = Printer.PrinterConfigure.ResourceMine.err_Type;
                                             break;
-                                        case (byte)2:
+                                        case 2:
                                             errstr = Printer.PrinterConfigure.ResourceMine.err_Head;
                                             break;
-                                        case (byte)3:
+                                        case 3:
                                             errstr = Printer.PrinterConfigure.ResourceMine.err_Crc;
                                             break;
-                                        case (byte)4:
+                                        case 4:
                                             errstr = Printer.PrinterConfigure.ResourceMine.err_Storage;
                                             break;
-                                        case (byte)5:
+                                        case 5:
                                             errstr = Printer.PrinterConfigure.ResourceMine.err_StorageCheck;
                                             break;
-                                        case (byte)6:
+                                        case 6:
                                             errstr = Printer.PrinterConfigure.ResourceMine.err_Name;
                                             break;
                                     }
@@ -740,8 +739,8 @@ namespace BRITETO.Printer
                                 pos += packetSize;
 
                                 packetNo++;
-                                downloadedSize += (long)packetSize;
-                                totalDownloadedSize += (long)packetSize;
+                                downloadedSize += packetSize;
+                                totalDownloadedSize += packetSize;
                                 e.EventType = DownloadNoticeEventType.CompleteOnePacket;
                                 e.CurrentFilePackageNo = packetNo;
                                 e.CurrentDownloadSize = downloadedSize;
@@ -769,22 +768,22 @@ namespace BRITETO.Printer
                             {
                                 switch (temp[0])
                                 {
-                                    case (byte)1:
+                                    case 1:
                                         errstr = Printer.PrinterConfigure.ResourceMine.err_Type;
                                         break;
-                                    case (byte)2:
+                                    case 2:
                                         errstr = Printer.PrinterConfigure.ResourceMine.err_Head;
                                         break;
-                                    case (byte)3:
+                                    case 3:
                                         errstr = Printer.PrinterConfigure.ResourceMine.err_Crc;
                                         break;
-                                    case (byte)4:
+                                    case 4:
                                         errstr = Printer.PrinterConfigure.ResourceMine.err_Storage;
                                         break;
-                                    case (byte)5:
+                                    case 5:
                                         errstr = Printer.PrinterConfigure.ResourceMine.err_StorageCheck;
                                         break;
-                                    case (byte)6:
+                                    case 6:
                                         errstr = Printer.PrinterConfigure.ResourceMine.err_Name;
                                         break;
                                 }
@@ -834,7 +833,7 @@ namespace BRITETO.Printer
                 if (!CancelCommunication)
                 {
                     e.EventType = DownloadNoticeEventType.Error;
-                    e.ErrorMessage = ex is ExceptionData ? ((ExceptionData)ex).Message : ex.Message;
+                    e.ErrorMessage = ex.Message;
                     e.OccuredException = ex;
                     FireDownloadEvent(e);
                     return false;

@@ -93,7 +93,7 @@ namespace BRITETO.Printer
                 this.currentPort.ReadData(_ReceiveData, 0, _ReceiveData.Length);
                 if (_ReceiveData[0] != 0x43)
                 {
-                    throw new ExceptionData(ResourceMine.ReadDataNotSucess, ExceptionAction.All); ;
+                    throw new ExceptionData(ResourceMine.ReadDataNotSucess, ExceptionAction.All);
                 }
 
                 ///设置包头数据
@@ -262,8 +262,7 @@ namespace BRITETO.Printer
                     }
 
                     ///传送结束包
-                    _ReceiveData = new byte[1] { 0x04 };
-                    _SendPackageYMD = _ReceiveData;
+                    _SendPackageYMD = new byte[1] { 0x04 };
                     this.currentPort.WriteData(_SendPackageYMD, 0, _SendPackageYMD.Length);
                     Thread.Sleep(30);
 
@@ -314,7 +313,7 @@ namespace BRITETO.Printer
                 if (!this.CancelCommunication)
                 {
                     arg.EventType = DownloadNoticeEventType.Error;
-                    arg.ErrorMessage = errMsg is ExceptionData ? (errMsg as ExceptionData).Message : errMsg.Message;
+                    arg.ErrorMessage = errMsg.Message;
                     arg.OccuredException = errMsg;
                     this.FireDownloadEvent(arg);//触发下载进度委托
                     return false;
@@ -520,7 +519,7 @@ namespace BRITETO.Printer
                                 }
                                 #endregion
 
-                                this.currentPort.WriteData(Data, 0, HeaderLen + _nDownloadSize + 2);
+                                this.currentPort.WriteData(Data, 0, HeaderLen + _nDownloadSize + CheckSumLen);
 
                                 int _readCount = 0;
                                 int _receviceCount = 0;
@@ -530,8 +529,7 @@ namespace BRITETO.Printer
                                 {
                                     try
                                     {
-                                        _readCount = 0;
-                                        _readCount += this.currentPort.ReadData(buffer, _receviceCount, _remainLength);
+                                        _readCount = this.currentPort.ReadData(buffer, _receviceCount, _remainLength);
                                         _receviceCount += _readCount;
                                         _remainLength -= _readCount;
                                     }
@@ -618,7 +616,7 @@ namespace BRITETO.Printer
                 if (!this.CancelCommunication)
                 {
                     arg.EventType = DownloadNoticeEventType.Error;
-                    arg.ErrorMessage = errMsg is ExceptionData ? (errMsg as ExceptionData).Message : errMsg.Message;
+                    arg.ErrorMessage = errMsg.Message;
                     arg.OccuredException = errMsg;
                     this.FireDownloadEvent(arg);//触发下载进度委托
                     return false;
@@ -746,13 +744,13 @@ namespace BRITETO.Printer
                 try
                 {
                     _ReceiveData = new byte[20];
-                    ReadDataS(ref _ReceiveData, 0, _ReceiveData.Length);;
+                    ReadDataS(ref _ReceiveData, 0, _ReceiveData.Length);
 
                     this.currentPort.WriteData(_SendHeadYMD, 0, _SendHeadYMD.Length);
                     Thread.Sleep(500);
 
                     _ReceiveData = new byte[1];
-                    tempLen = 0; tempLen = ReadData(ref _ReceiveData, 0, 1);
+                    tempLen = ReadData(ref _ReceiveData, 0, 1);
                     Thread.Sleep(20);
                     if (tempLen == 1)
                     {
@@ -894,9 +892,7 @@ namespace BRITETO.Printer
                     }
 
                     ///传送结束包
-                    _ReceiveData = new byte[1];
-                    _ReceiveData[0] = 0x04;
-                    _SendPackageYMD = _ReceiveData;
+                    _SendPackageYMD = new byte[1] { 0x04 };
                     this.currentPort.WriteData(_SendPackageYMD, 0, _SendPackageYMD.Length);
                     Thread.Sleep(20);
                     _ReceiveData = new byte[2];
@@ -943,7 +939,7 @@ namespace BRITETO.Printer
                 if (!CancelCommunication)
                 {
                     arg.EventType = DownloadNoticeEventType.Error;
-                    arg.ErrorMessage = errMsg is ExceptionData ? (errMsg as ExceptionData).Message : errMsg.Message;
+                    arg.ErrorMessage = errMsg.Message;
                     arg.OccuredException = errMsg;
                     this.FireDownloadEvent(arg);//触发下载进度委托
                     return false;
@@ -1032,7 +1028,7 @@ namespace BRITETO.Printer
             FileStream fs = null;
             byte[] partData, sendData;
             int CRCValue;
-            byte[] writeData, readData, writeData1;
+            byte[] writeData, readData;
             int i, j, part;
 
             try
@@ -1050,10 +1046,9 @@ namespace BRITETO.Printer
                 _SendSTXPackageHead[3] = (byte)(CRCValue % 256);
                 _SendSTXPackageHead[4] = (byte)(CRCValue / 256);
                 writeData = new byte[1] { 0x07 };
-                writeData1 = writeData;
                 readData = new byte[256];
                 ReadDataS(ref readData, 0, 256);
-                currentPort.WriteData(writeData1, 0, 1);
+                currentPort.WriteData(writeData, 0, 1);
                 readData = new byte[1];
                 ReadData(ref readData, 0, 1);
                 if (readData[0] != 0x03)

@@ -643,8 +643,7 @@ namespace BRITETO.Printer
                         return PRINTERSupportPrinterList;
                     //演示程序中显示PRT支持的所有打印机型号
                     case OemCompany.DEBUG:
-                        int count = 0;
-                        count = 
+                        int count = 
                             ReferencePrinterList.Length
                             + BRITETOSupportPrinterList.Length
                             + DTSupportPrinterList.Length
