@@ -10,7 +10,7 @@ namespace JalnoTra
         
         private BasePrinter printer;
 
-        public int IsESC = 1;
+        public int TscProtocol = 1;
 
         public FormPrintTextTest()
         {
@@ -20,13 +20,13 @@ namespace JalnoTra
         public void SetPrinter(BasePrinter pr)
         {
             printer = pr;
-            grgTSC.Visible = IsESC == printer.TSC_Protocol;
+            grgTSC.Visible = TscProtocol == printer.TSC_Protocol;
         }
         private void btnPrint_Click(object sender, EventArgs e)
         {
             try
             {
-                if (IsESC != printer.TSC_Protocol)
+                if (TscProtocol != printer.TSC_Protocol)
                 {
                     printer.PrintText(txtPrintText.Text.Trim(), chkSelectLanguage.Checked ? cmbLanguage.Tag.ToString() : "", 3, false);
                 }
